@@ -105,6 +105,7 @@ using System.Xml.Serialization;
 			m_type = item.m_type;
 			m_roomID = item.m_roomID;
 			m_status = item.m_status;
+			m_dir = item.m_dir;
 		}
 
 		public override string ToString ()
