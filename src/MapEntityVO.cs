@@ -25,7 +25,7 @@ using System.Xml.Serialization;
 		/// </summary>
 		public string Property {
 			get {
-				return  string.Format("{0},{1},{2}", m_offsetX, m_offsetY, m_scale );
+				return  string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},{1},{2}", m_offsetX, m_offsetY, m_scale );
 			} set {
 				if (string.IsNullOrEmpty(value))
 				{
@@ -35,7 +35,7 @@ using System.Xml.Serialization;
                 string[] arrs = HospitalMap.FastSplit.StringSplit(value, ",");
 				m_offsetX = int.Parse(arrs[0]);
 				m_offsetY = int.Parse(arrs[1]);
-				m_scale = float.Parse( arrs[2] );
+				m_scale = float.Parse( arrs[2], System.Globalization.CultureInfo.InvariantCulture );
 			}
 		}
 

@@ -224,6 +224,21 @@ using Xunit;
 			Assert.Equal( -2, entity.m_offsetY );
 			Assert.Equal( 1.5f, entity.m_scale );
 			Assert.Equal( "4,-2,1.5", entity.Property );
+
+			// A culture that writes "1,5" must not change the saved string.
+			System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+			try
+			{
+				System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo( "de-DE" );
+				MapEntityVO loaded = new MapEntityVO();
+				loaded.Property = entity.Property;
+				Assert.Equal( 1.5f, loaded.m_scale );
+				Assert.Equal( "4,-2,1.5", loaded.Property );
+			}
+			finally
+			{
+				System.Globalization.CultureInfo.CurrentCulture = culture;
+			}
 		}
 
 		[Fact]
