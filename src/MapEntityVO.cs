@@ -83,7 +83,7 @@ using System.Xml.Serialization;
 			if( (object)entity1 == null && (object)entity2 == null )
 			{ return true; }
 			if( (object)entity1 != null && (object)entity2 != null ) {
-				return entity1.Equals( (object)entity2 );
+				return entity1.Equals( entity2 );
 			}
 			return false;
 		}
