@@ -128,8 +128,7 @@ using HospitalMap;
 			}
 			//新增
 			int newID = m_mapTiles.Keys.Count;
-			List<int> keys1 = new List<int>( m_mapTiles.Keys );
-			for (; keys1.Contains( newID ); ++newID) {}
+			for (; m_mapTiles.ContainsKey( newID ); ++newID) {}
 
 			m_mapTiles [newID] = tile;
 			return newID;
